@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Declares no fields or methods, so attaching it adds no behaviour by itself.
+/// </summary>
+public class uteTagObject : MonoBehaviour 
+{
+}

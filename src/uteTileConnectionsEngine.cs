@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Declares no fields or methods, so attaching it adds no behaviour by itself.
+/// </summary>
+public class uteTileConnectionsEngine : MonoBehaviour 
+{
+}

@@ -63,7 +63,7 @@ public class EasyPrefabNode : MonoBehaviour
         for (int i = 0; i < nodeList.Count; i++)
         {
             depth = nodeList[i].depth;
-            GameObject obi = (GameObject)Instantiate(nodeList[i].prefab);
+            GameObject obi = (GameObject)Instantiate(nodeList[i].prefab != null ? nodeList[i].prefab : Resources.Load(nodeList[i].name));
             obi.transform.parent = transformList[depth];
             obi.transform.localPosition = nodeList[i].position;
             obi.transform.localEulerAngles = nodeList[i].angle;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
-using milaTor.Widget;
+using eeGames.Widget;
 using GameDataEditor;
 
 using Object = UnityEngine.Object;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
-using milaTor.Widget;
+using eeGames.Widget;
 
 public class TopBarW : Widget {
 

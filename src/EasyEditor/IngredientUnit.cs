@@ -1,0 +1,9 @@
+namespace EasyEditor
+{
+	/// <summary>
+	/// The unit an Ingredient's amount counts in. No code names a unit, so none is listed yet.
+	/// </summary>
+	public enum IngredientUnit
+	{
+	}
+}

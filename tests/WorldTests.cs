@@ -1,0 +1,202 @@
+using System.Collections.Generic;
+using System.Linq;
+using EasyEditor;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class WorldTests : EngineTest
+{
+    static GameObject Ground(float size)
+    {
+        GameObject ground = new GameObject("ground", typeof(BoxCollider)) { layer = 8 };
+        ground.transform.position = new Vector3(0, -1, 0);
+        ground.GetComponent<BoxCollider>().size = new Vector3(size, 1, size);
+        return ground;
+    }
+
+    static GameObject Prefab(string name, params System.Type[] components)
+    {
+        GameObject holder = new GameObject("prefabs");
+        holder.SetActive(false);
+        GameObject prefab = new GameObject(name, components);
+        prefab.transform.parent = holder.transform;
+        return prefab;
+    }
+
+    [Fact]
+    public void Creatures_SpawnOnDistinctGroundedWaypoints_AndWalkBetweenThemWhileTheirAIRuns()
+    {
+        Ground(60);
+        GameObject point = Prefab("point", typeof(OnTerrain));
+        point.GetComponent<OnTerrain>().layer = 1 << 8;
+        GameObject raptor = Prefab("raptor", typeof(CharacterController), typeof(Animator), typeof(DinosaurAINpc));
+        DinosaurAINpc prefabAi = raptor.GetComponent<DinosaurAINpc>();
+        prefabAi.cc = raptor.GetComponent<CharacterController>();
+        prefabAi.animator = raptor.GetComponent<Animator>();
+        prefabAi.speed = 4;
+        MakePositions area = new GameObject("area", typeof(MakePositions)).GetComponent<MakePositions>();
+        area.transform.position = new Vector3(0, 3, 0);
+        area.randomPosition = point;
+        area.num = area.npsNum = 4;
+        area.region = 10;
+        area.positions = new List<Transform>();
+        area.NPCS = new List<GameObject> { raptor };
+
+        area.makePositions();
+        area.setOnterrain();
+        area.setRandomDinosaur();
+        Engine.Run(1);
+
+        Assert.All(area.positions, p => Assert.Equal(-0.5f, p.position.y, 3));
+        DinosaurAINpc[] creatures = Object.FindObjectsOfType<DinosaurAINpc>();
+        List<int> spawns = creatures.Select(c => area.positions.FindIndex(p => p.position == c.transform.position)).ToList();
+        Assert.Equal(new[] { 0, 1, 2, 3 }, spawns.OrderBy(i => i));
+
+        area.setStartAI(true);
+        Dictionary<DinosaurAINpc, HashSet<Transform>> reached = creatures.ToDictionary(c => c, c => new HashSet<Transform>());
+        for (int frame = 0; frame < 600; frame++)
+        {
+            Engine.Frame(1 / 60f);
+            foreach (DinosaurAINpc c in creatures)
+                reached[c].UnionWith(area.positions.Where(p => Vector3.Distance(p.position, c.transform.position) < c.wantDistance));
+        }
+        Assert.All(creatures, c => Assert.True(reached[c].Count >= 2));
+        Assert.All(creatures, c => Assert.Equal(-0.5f, c.transform.position.y, 3));
+        Assert.All(creatures, c => Assert.Equal(6, c.animator.floats["VerticalValue"], 3));
+
+        area.setStartAI(false);
+        Engine.Frame(1 / 60f);
+        Vector3 stopped = creatures[0].transform.position;
+        Engine.Run(1);
+        Assert.Equal(stopped, creatures[0].transform.position);
+        Assert.Equal(0, creatures[0].animator.floats["VerticalValue"]);
+    }
+
+    [Fact]
+    public void AICar_DrivesAlongItsRoadPointsToTheLast()
+    {
+        Ground(200);
+        RoadPoint[] road = new RoadPoint[3];
+        Vector3[] spots = { new Vector3(0, 0, 20), new Vector3(20, 0, 20), new Vector3(20, 0, -20) };
+        for (int i = 2; i >= 0; i--)
+        {
+            road[i] = new GameObject("road" + i, typeof(RoadPoint)).GetComponent<RoadPoint>();
+            road[i].transform.position = spots[i];
+            road[i].next = i < 2 ? road[i + 1] : null;
+        }
+        GameObject car = new GameObject("car", typeof(BoxCollider), typeof(Rigidbody), typeof(AICar));
+        car.GetComponent<Rigidbody>().useGravity = false;
+        car.GetComponent<Rigidbody>().mass = 1000;
+        car.GetComponent<AICar>().point = road[0];
+        float[] nearest = { 99, 99, 99 };
+        for (int frame = 0; frame < 600; frame++)
+        {
+            Engine.Frame(1 / 60f);
+            for (int i = 0; i < 3; i++) nearest[i] = Mathf.Min(nearest[i], Vector3.Distance(car.transform.position, spots[i]));
+        }
+        Assert.All(nearest, d => Assert.True(d < 3.5f));
+        Assert.Null(car.GetComponent<AICar>().point);
+    }
+
+    [Fact]
+    public void HookSensor_CountsOnlyGroundLayers_AsAPushedRockPassesThrough()
+    {
+        HoolLimit hook = new GameObject("hook", typeof(HoolLimit)).GetComponent<HoolLimit>();
+        hook.down = new GameObject("down", typeof(BoxCollider), typeof(HookTrigger)).GetComponent<HookTrigger>();
+        hook.down.transform.parent = hook.transform;
+        hook.down.transform.position = new Vector3(5, 0, 0);
+        hook.down.GetComponent<BoxCollider>().isTrigger = true;
+        hook.down.GetComponent<BoxCollider>().size = new Vector3(1, 3, 1);
+        hook.down.groundLayer = 1 << 8;
+        GameObject leaf = new GameObject("leaf", typeof(BoxCollider), typeof(Rigidbody));
+        leaf.transform.position = new Vector3(5, 1.5f, 0);
+        leaf.GetComponent<Rigidbody>().useGravity = false;
+        GameObject rock = new GameObject("rock", typeof(BoxCollider), typeof(Rigidbody), typeof(Ctrl)) { layer = 8 };
+        rock.GetComponent<Rigidbody>().useGravity = false;
+
+        Engine.Run(0.45f);
+        Assert.Equal(1, hook.down.hitCount);
+        Assert.Same(rock.transform, hook.down.target);
+        Engine.Run(0.5f);
+        Assert.Equal(0, hook.down.hitCount);
+        Assert.Null(hook.down.target);
+    }
+
+    [Fact]
+    public void FallenTreeFadesAndGoes_AndTheRiverScrollsItsTexture()
+    {
+        Material shared = new Material(Shader.Find("Standard"));
+        TreeControl tree = new GameObject("tree", typeof(MeshRenderer), typeof(TreeControl)).GetComponent<TreeControl>();
+        tree.material = shared;
+        UvAnimation river = new GameObject("river", typeof(UvAnimation)).GetComponent<UvAnimation>();
+        river.material = new Material(shared);
+        river.offset = 0.25f;
+        for (int frame = 0; frame < 3; frame++) Engine.Frame(0.02f);
+        Assert.Equal(new Vector2(0, 0.75f), river.material.GetTextureOffset("_MainTex"));
+        Engine.Frame(0.02f);
+        Engine.Frame(0.02f);
+        Assert.Equal(0, river.startOffset);
+        Assert.Equal(new Vector2(0, 1), river.material.GetTextureOffset("_MainTex"));
+
+        tree.destroyTree();
+        Engine.Run(1.9f);
+        Assert.Equal(0, tree.gameObject.layer);
+        Engine.Run(0.2f);
+        Assert.Equal(21, tree.gameObject.layer);
+        Material own = tree.GetComponent<MeshRenderer>().material;
+        Assert.InRange(own.color.a, 0.1f, 0.9f);
+        Assert.Equal(1, shared.color.a);
+        Engine.Run(12.8f);
+        Assert.False(tree == null);
+        Engine.Run(0.3f);
+        Assert.True(tree == null);
+    }
+
+    [Fact]
+    public void ShowCreatureAnswersNotifications_AndThePlaneLabelShowsThePlayer()
+    {
+        ShowDinosaurAnimator show = new GameObject("show", typeof(Animator), typeof(ShowDinosaurAnimator)).GetComponent<ShowDinosaurAnimator>();
+        show.animator = show.GetComponent<Animator>();
+        GameObject rules = new GameObject("rules");
+        rules.SetActive(false);
+        CarParkGameRule.single = rules.AddComponent<CarParkGameRule>();
+        CarParkGameRule.single.userCar = Prefab("Heli-1").AddComponent<Helicopter>();
+        new GameObject("player") { tag = "Player" }.transform.position = new Vector3(1, 2, 3);
+        Text label = new GameObject("label", typeof(Text), typeof(planePosition)).GetComponent<Text>();
+        Engine.Frame(0.02f);
+
+        NotificationCenter.DefaultCenter.PostNotification(show, "playYes");
+        Assert.Equal("yes", show.animator.lastTrigger);
+        NotificationCenter.DefaultCenter.PostNotification(show, "playSurprise");
+        Assert.Equal("surprised", show.animator.lastTrigger);
+        Assert.True(show.animator.playbackStopped);
+        Assert.Null(label.text);
+        Engine.Run(1.1f);
+        Assert.Equal("position x:1  y:2  z:3\nScale x:1 y:1 z:1\n carname:Heli-1", label.text);
+    }
+
+    [Fact]
+    public void EditorHelpers_SaveTheCargoSpot_GatherWeapons_AndPlayTheFury()
+    {
+        GameObject task = Prefab("task", typeof(Task_MoveObjs), typeof(MoveThingsHelp));
+        Task_MoveObjs move = task.GetComponent<Task_MoveObjs>();
+        move.objTransform = new GameObject("cargo").transform;
+        move.objTransform.position = new Vector3(4, 5, 6);
+        task.GetComponent<MoveThingsHelp>().SavePosition();
+        Assert.Equal(new[] { 4f, 5f, 6f }, new[] { move.personPositionx, move.personPositiony, move.personPositionz });
+
+        GameObject armory = new GameObject("armory", typeof(ReadOnlyExample));
+        Transform sword = new GameObject("sword", typeof(Weapon)).transform;
+        Transform spare = new GameObject("spare", typeof(Weapon)).transform;
+        sword.position = spare.position = Vector3.one;
+        sword.parent = spare.parent = armory.transform;
+        spare.gameObject.SetActive(false);
+        EasyEditorEnemy enemy = new GameObject("enemy", typeof(Animation), typeof(EasyEditorEnemy)).GetComponent<EasyEditorEnemy>();
+        Engine.Frame(0.02f);
+        Assert.Equal(Vector3.zero, sword.position);
+        Assert.Equal(Vector3.one, spare.position);
+        enemy.GetIntoFuryState();
+        Assert.True(enemy.GetComponent<Animation>().isPlaying);
+    }
+}

@@ -17,8 +17,6 @@ namespace UnityEngine
 
         public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
 
-        public bool CompareTag(string value) { return m_GameObject.tag == value; }
-
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
 
         public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
@@ -79,8 +77,6 @@ namespace UnityEngine
 
         public void CancelInvoke(string methodName) { invokes.RemoveAll(t => t.method == methodName); }
 
-        public bool IsInvoking(string methodName) { return invokes.Exists(t => t.method == methodName); }
-
         /// <summary>
         /// Runs the routine at once up to its first yield, as Unity does.
         /// </summary>
@@ -96,11 +92,6 @@ namespace UnityEngine
             coroutines.Add(c);
             c.Step();
             return c;
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null) { routine.done = true; coroutines.Remove(routine); }
         }
 
         public void StopAllCoroutines()

@@ -43,7 +43,6 @@ namespace UnityEngine
         {
             Time.frameCount++;
             Time.unscaledDeltaTime = dt;
-            Time.unscaledTime += dt;
             float scaled = dt * Time.timeScale;
             Time.time += scaled;
             RunStarts();
@@ -83,7 +82,7 @@ namespace UnityEngine
             pendingDestroys.Clear();
             axes.Clear();
             fixedTime = 0;
-            Time.time = Time.unscaledTime = Time.deltaTime = Time.unscaledDeltaTime = 0f;
+            Time.time = Time.deltaTime = Time.unscaledDeltaTime = 0f;
             Time.timeScale = 1f;
             Time.frameCount = 0;
             Application.loadedLevelName = string.Empty;
@@ -225,11 +224,11 @@ namespace UnityEngine
             return true;
         }
 
-        static object Invoke(MonoBehaviour mb, MethodInfo m, object value)
+        internal static object Invoke(object target, MethodInfo m, object value)
         {
             try
             {
-                return m.Invoke(mb, m.GetParameters().Length == 1 ? new object[] { value } : null);
+                return m.Invoke(target, m.GetParameters().Length == 1 ? new object[] { value } : null);
             }
             catch (TargetInvocationException e)
             {
@@ -238,7 +237,7 @@ namespace UnityEngine
             }
         }
 
-        static MethodInfo Method(Type type, string name)
+        internal static MethodInfo Method(Type type, string name)
         {
             KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(type, name);
             MethodInfo found;
@@ -256,7 +255,6 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static int frameCount { get; internal set; }

@@ -44,8 +44,6 @@ namespace UnityEngine
             if (was != activeInHierarchy) Engine.Activate(this, !was);
         }
 
-        public bool CompareTag(string value) { return tag == value; }
-
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component AddComponent(Type type)
@@ -139,16 +137,9 @@ namespace UnityEngine
 
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            GameObject[] all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> list = new List<GameObject>();
             foreach (GameObject go in Engine.gameObjects)
-                if (go.tag == tag && go.activeInHierarchy) list.Add(go);
-            return list.ToArray();
+                if (go.tag == tag && go.activeInHierarchy) return go;
+            return null;
         }
     }
 }

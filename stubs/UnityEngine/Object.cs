@@ -20,8 +20,6 @@ namespace UnityEngine
             set { if (this is Component) ((Component)this).gameObject.m_Name = value; else m_Name = value; }
         }
 
-        public int GetInstanceID() { return id; }
-
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         public override bool Equals(object other) { return other is Object ? this == (Object)other : other == null && this == null; }

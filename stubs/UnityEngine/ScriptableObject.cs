@@ -9,15 +9,8 @@ namespace UnityEngine
         public static T CreateInstance<T>() where T : ScriptableObject
         {
             T instance = (T)Activator.CreateInstance(typeof(T), true);
-            for (Type type = typeof(T); type != null; type = type.BaseType)
-            {
-                MethodInfo onEnable = type.GetMethod("OnEnable", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-                if (onEnable != null)
-                {
-                    onEnable.Invoke(instance, null);
-                    break;
-                }
-            }
+            MethodInfo onEnable = Engine.Method(typeof(T), "OnEnable");
+            if (onEnable != null) Engine.Invoke(instance, onEnable, null);
             return instance;
         }
     }

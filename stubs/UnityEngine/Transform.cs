@@ -1,13 +1,12 @@
 // Stand-in for Unity's Transform and RectTransform (UnityEngine): the parent/child tree with local
 // and world position, rotation and scale.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public enum Space { World, Self }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform m_Parent;
         internal List<Transform> children = new List<Transform>();
@@ -39,7 +38,7 @@ namespace UnityEngine
 
         public Vector3 lossyScale { get { return m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); } }
 
-        public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+        public Vector3 forward { get { return rotation * Vector3.forward; } }
 
         public Vector3 up { get { return rotation * Vector3.up; } }
 
@@ -54,8 +53,6 @@ namespace UnityEngine
         public Transform GetChild(int index) { return children[index]; }
 
         public int GetSiblingIndex() { return m_Parent == null ? 0 : m_Parent.children.IndexOf(this); }
-
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         /// <summary>
         /// Finds a child by name, or by a path such as "Body/Up".
@@ -121,8 +118,6 @@ namespace UnityEngine
         }
 
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
         public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
         {

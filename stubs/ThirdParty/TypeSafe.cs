@@ -3,14 +3,6 @@ namespace TypeSafe
 {
     public class Scene
     {
-        public Scene(string name, int index)
-        {
-            this.name = name;
-            this.index = index;
-        }
-
-        public string name { get; private set; }
-
-        public int index { get; private set; }
+        public Scene(string name, int index) { }
     }
 }

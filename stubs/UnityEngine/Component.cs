@@ -19,10 +19,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
 
-        public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
-
-        public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
-
         public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
@@ -72,8 +68,6 @@ namespace UnityEngine
         {
             invokes.Add(new Timer { method = methodName, due = Time.time + time, repeat = repeatRate });
         }
-
-        public void CancelInvoke() { invokes.Clear(); }
 
         public void CancelInvoke(string methodName) { invokes.RemoveAll(t => t.method == methodName); }
 

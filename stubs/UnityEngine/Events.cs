@@ -5,7 +5,6 @@ using System;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
 
     // Listeners added at run time: a copy made by Instantiate starts without them, as in Unity.
     [Serializable]
@@ -23,22 +22,11 @@ namespace UnityEngine.Events
     {
         public void Invoke() { if (calls != null) calls(); }
     }
-
-    [Serializable]
-    public class UnityEvent<T0> : UnityEventBase<UnityAction<T0>>
-    {
-        public void Invoke(T0 arg0) { if (calls != null) calls(arg0); }
-    }
 }
 
 namespace UnityEngine.EventSystems
 {
-    public class EventSystem : MonoBehaviour { }
-
-    public class PointerEventData
-    {
-        public PointerEventData(EventSystem eventSystem) { }
-    }
+    public class PointerEventData { }
 
     public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }
     public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }

@@ -68,8 +68,8 @@ namespace UnityEngine
             Pairs(triggers, inside, (self, other) => Send(self, "OnTriggerEnter", other), (self, other) => Send(self, "OnTriggerExit", other));
             Pairs(contacts, touching, (self, other) =>
             {
-                Touch(self, other, out Vector3 n, out Vector3 point);
-                Send(self, "OnCollisionEnter", new Collision(self, other, point, n));
+                Touch(self, other, out _, out Vector3 point);
+                Send(self, "OnCollisionEnter", new Collision(self, other, point));
             }, null);
         }
 
@@ -153,7 +153,7 @@ namespace UnityEngine
                 }
                 if (axis < 0 || enter < 0 || enter > exit || enter > maxDistance || enter >= best) continue;
                 best = enter;
-                hitInfo = new RaycastHit { collider = c, distance = enter, point = origin + dir * enter, normal = Unit(axis) * -Mathf.Sign(At(dir, axis)) };
+                hitInfo = new RaycastHit { collider = c, point = origin + dir * enter };
             }
             return hitInfo.collider != null;
         }
@@ -172,41 +172,27 @@ namespace UnityEngine
 
     public struct RaycastHit
     {
-        public Vector3 point, normal;
-        public float distance;
+        public Vector3 point;
         public Collider collider;
-
-        // The hit body's transform, else the collider's.
-        public Transform transform
-        {
-            get
-            {
-                if (collider == null) return null;
-                Rigidbody body = collider.attachedRigidbody;
-                return body != null ? body.transform : collider.transform;
-            }
-        }
     }
 
     public struct ContactPoint
     {
-        public Vector3 point, normal;
-        public Collider thisCollider, otherCollider;
+        public Vector3 point;
+        public Collider thisCollider;
     }
 
     public class Collision
     {
-        internal Collision(Collider self, Collider other, Vector3 point, Vector3 normal)
+        internal Collision(Collider self, Collider other, Vector3 point)
         {
-            collider = other;
             Rigidbody body = other.attachedRigidbody;
             gameObject = body != null ? body.gameObject : other.gameObject;
-            contacts = new[] { new ContactPoint { thisCollider = self, otherCollider = other, point = point, normal = normal } };
+            contacts = new[] { new ContactPoint { thisCollider = self, point = point } };
         }
 
         // The other side: its body's object where it has one, else its collider's.
         public GameObject gameObject { get; }
-        public Collider collider { get; }
         public ContactPoint[] contacts { get; }
     }
 }

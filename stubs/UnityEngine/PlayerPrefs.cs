@@ -1,5 +1,5 @@
-// Stand-in for Unity's PlayerPrefs (UnityEngine): typed values by key, kept in memory and written by
-// Save to a file in Application.persistentDataPath, which is read when that folder changes.
+// Stand-in for Unity's PlayerPrefs (UnityEngine): typed values by key, kept in memory and in a file in
+// Application.persistentDataPath, written on each change and read when that folder changes.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -55,20 +55,21 @@ namespace UnityEngine
             return Get(key, 's') ?? defaultValue;
         }
 
-        public static void SetInt(string key, int value) { Values[key] = "i:" + value.ToString(CultureInfo.InvariantCulture); }
+        static void Set(string key, string value)
+        {
+            if (value == null) Values.Remove(key); else Values[key] = value;
+            Directory.CreateDirectory(Application.persistentDataPath);
+            File.WriteAllText(FilePath, JsonSerializer.Serialize(values));
+        }
 
-        public static void SetFloat(string key, float value) { Values[key] = "f:" + value.ToString("R", CultureInfo.InvariantCulture); }
+        public static void SetInt(string key, int value) { Set(key, "i:" + value.ToString(CultureInfo.InvariantCulture)); }
 
-        public static void SetString(string key, string value) { Values[key] = "s:" + value; }
+        public static void SetFloat(string key, float value) { Set(key, "f:" + value.ToString("R", CultureInfo.InvariantCulture)); }
+
+        public static void SetString(string key, string value) { Set(key, "s:" + value); }
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
 
-        public static void DeleteKey(string key) { Values.Remove(key); }
-
-        public static void Save()
-        {
-            Directory.CreateDirectory(Application.persistentDataPath);
-            File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
-        }
+        public static void DeleteKey(string key) { Set(key, null); }
     }
 }

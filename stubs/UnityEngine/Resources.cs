@@ -40,8 +40,6 @@ namespace UnityEngine
 
         internal TextAsset(byte[] data) { this.data = data; }
 
-        public byte[] bytes { get { return data; } }
-
         // Decoded as UTF-8 unless a byte-order mark says otherwise; the mark itself is dropped.
         public string text { get { return new StreamReader(new MemoryStream(data)).ReadToEnd(); } }
     }

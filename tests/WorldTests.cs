@@ -7,30 +7,18 @@ using Xunit;
 
 public class WorldTests : EngineTest
 {
-    static GameObject Ground(float size)
+    static void Ground(float size)
     {
-        GameObject ground = new GameObject("ground", typeof(BoxCollider)) { layer = 8 };
-        ground.transform.position = new Vector3(0, -1, 0);
-        ground.GetComponent<BoxCollider>().size = new Vector3(size, 1, size);
-        return ground;
-    }
-
-    static GameObject Prefab(string name, params System.Type[] components)
-    {
-        GameObject holder = new GameObject("prefabs");
-        holder.SetActive(false);
-        GameObject prefab = new GameObject(name, components);
-        prefab.transform.parent = holder.transform;
-        return prefab;
+        LevelScene.Box("ground", null, new Vector3(0, -1, 0), new Vector3(size, 1, size), false).layer = LevelScene.Ground;
     }
 
     [Fact]
     public void Creatures_SpawnOnDistinctGroundedWaypoints_AndWalkBetweenThemWhileTheirAIRuns()
     {
         Ground(60);
-        GameObject point = Prefab("point", typeof(OnTerrain));
+        GameObject point = LevelScene.Prefab("point", typeof(OnTerrain));
         point.GetComponent<OnTerrain>().layer = 1 << 8;
-        GameObject raptor = Prefab("raptor", typeof(CharacterController), typeof(Animator), typeof(DinosaurAINpc));
+        GameObject raptor = LevelScene.Prefab("raptor", typeof(CharacterController), typeof(Animator), typeof(DinosaurAINpc));
         DinosaurAINpc prefabAi = raptor.GetComponent<DinosaurAINpc>();
         prefabAi.cc = raptor.GetComponent<CharacterController>();
         prefabAi.animator = raptor.GetComponent<Animator>();
@@ -161,7 +149,7 @@ public class WorldTests : EngineTest
         GameObject rules = new GameObject("rules");
         rules.SetActive(false);
         CarParkGameRule.single = rules.AddComponent<CarParkGameRule>();
-        CarParkGameRule.single.userCar = Prefab("Heli-1").AddComponent<Helicopter>();
+        CarParkGameRule.single.userCar = LevelScene.Prefab("Heli-1").AddComponent<Helicopter>();
         new GameObject("player") { tag = "Player" }.transform.position = new Vector3(1, 2, 3);
         Text label = new GameObject("label", typeof(Text), typeof(planePosition)).GetComponent<Text>();
         Engine.Frame(0.02f);
@@ -179,7 +167,7 @@ public class WorldTests : EngineTest
     [Fact]
     public void EditorHelpers_SaveTheCargoSpot_GatherWeapons_AndPlayTheFury()
     {
-        GameObject task = Prefab("task", typeof(Task_MoveObjs), typeof(MoveThingsHelp));
+        GameObject task = LevelScene.Prefab("task", typeof(Task_MoveObjs), typeof(MoveThingsHelp));
         Task_MoveObjs move = task.GetComponent<Task_MoveObjs>();
         move.objTransform = new GameObject("cargo").transform;
         move.objTransform.position = new Vector3(4, 5, 6);

@@ -11,16 +11,12 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (Type type in components) AddComponent(type);
-        }
-
-        internal GameObject(string name, bool register)
+        public GameObject(string name, params Type[] components)
         {
             m_Name = name;
             Attach(new Transform(), false);
             Engine.gameObjects.Add(this);
+            foreach (Type type in components) AddComponent(type);
         }
 
         public Transform transform { get { return (Transform)components[0]; } }

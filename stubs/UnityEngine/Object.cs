@@ -135,7 +135,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map)
         {
-            GameObject copy = new GameObject(source.m_Name, false);
+            GameObject copy = new GameObject(source.m_Name);
             map[source] = copy;
             copy.tag = source.tag;
             copy.layer = source.layer;

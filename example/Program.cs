@@ -114,6 +114,15 @@ static class Program
         mission.isParent = true;
         mission.missionArrow = arrow;
         rule.ingameMission = mission;
+        new GameObject("ModeInfo").AddComponent<ModeInfo>();
+
+        // The mission starts from its first node, which places the aircraft landed at its start.
+        SetCarPositionNode start = Child(root, "Start").AddComponent<SetCarPositionNode>();
+        start.nodeName = "Start";
+        start.transform.position = aircraft.transform.position;
+        start.view = new GameObject("StartView");
+        start.parkTable = new GameObject("ParkTable");
+        start.helicopterState = SetCarPositionNode.HelicopterState.land;
 
         GameObject pad = new GameObject("Pad");
         pad.transform.position = new Vector3(0, 0, 40);
@@ -129,6 +138,6 @@ static class Program
         land.parkArea = area;
         land.transform.position = pad.transform.position;
         Child(root, "Success").AddComponent<SuccessNode>().nodeName = "Rescue done";
-        nodes = new MissionNode[] { land, root.transform.GetChild(1).GetComponent<SuccessNode>() };
+        nodes = new MissionNode[] { start, land, root.transform.GetChild(2).GetComponent<SuccessNode>() };
     }
 }

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The level's root mission node. It starts its tree on its first Update, once every node has run
-/// its own Start, and aims the level's MissionArrow at the newest running task.
+/// The level's root mission node. Its tree starts from its first child, a SetCarPositionNode that
+/// starts itself; the root aims the level's MissionArrow at the newest running task.
 /// </summary>
 public class IngameMission : MissionNode
 {
@@ -12,15 +12,8 @@ public class IngameMission : MissionNode
 
     public MissionArrow missionArrow;
 
-    private bool started;
-
     void Update()
     {
-        if (!started)
-        {
-            started = true;
-            MissionStart();
-        }
         if (missionArrow != null)
         {
             // No target hides the arrow.

@@ -135,8 +135,8 @@ public class FlightTests : EngineTest
     [Fact]
     public void FreeMode_FuelDrainsWhileAStickIsUsed_AndGroundsTheAircraftWhenEmpty()
     {
-        Helicopter h = new LevelScene(new Vector3(0, 10, 0), true).heli;
-        ModeInfo mode = new GameObject("Mode").AddComponent<ModeInfo>();
+        LevelScene s = new LevelScene(new Vector3(0, 10, 0), true);
+        Helicopter h = s.heli;
         OilAdder oil = new GameObject("Oil").AddComponent<OilAdder>();
         oil.fullTime = 4;
         new GameObject("Check").AddComponent<OilUseCheck>();
@@ -144,7 +144,7 @@ public class FlightTests : EngineTest
         Engine.Run(1);
         Assert.Equal(1f, oil.OilPesent());
 
-        mode.freeMode = true;
+        s.mode.freeMode = true;
         Engine.Run(1);
         Assert.True(oil.decreaseOil);
         Assert.InRange(oil.OilPesent(), 0.7f, 0.8f);

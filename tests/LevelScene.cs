@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// What the helicopter level's scene holds: the ground, the player's helicopter (body with Center
-/// and Up, ParkCube, ladder, hook, water), the player camera, the rule and the mission root.
+/// and Up, ParkCube, ladder, hook, water), the player camera, the rule, the mode and the mission
+/// root, whose first child, a SetCarPositionNode at the aircraft's start, starts the mission.
 /// </summary>
 class LevelScene
 {
@@ -12,6 +13,8 @@ class LevelScene
     public HelicopterCtrl ctrl;
     public CarParkGameRule rule;
     public IngameMission root;
+    public SetCarPositionNode start;
+    public ModeInfo mode;
     public MissionArrow arrow;
     public GameObject playerCamera;
 
@@ -59,6 +62,12 @@ class LevelScene
         rule.userCar = heli;
         rule.playerCamera = playerCamera;
         rule.ingameMission = root;
+        mode = new GameObject("Mode").AddComponent<ModeInfo>();
+        start = Node<SetCarPositionNode>(null, "start");
+        start.transform.position = heliAt;
+        start.view = new GameObject("View");
+        start.parkTable = new GameObject("Table");
+        start.helicopterState = flying ? SetCarPositionNode.HelicopterState.fly : SetCarPositionNode.HelicopterState.land;
     }
 
     public static void Near(Vector3 expected, Vector3 actual)

@@ -10,7 +10,7 @@ public class MissionTests : EngineTest
         LevelScene s = new LevelScene(new Vector3(0, 10, 0), true);
         NoUseNode intro = s.Node<NoUseNode>(null, "intro");
         intro.jumpType = MissionNode.JumpType.JUMP;
-        intro.JumpTo = 2;
+        intro.JumpTo = 3;
         NoUseNode skipped = s.Node<NoUseNode>(null, "skipped");
         MissionNode both = s.Node<MissionNode>(null, "both");
         both.isParent = true;
@@ -22,7 +22,7 @@ public class MissionTests : EngineTest
         last.isCompleteParent = true;
         SuccessNode success = s.Node<SuccessNode>(null, "success");
 
-        Engine.Frame(0.02f);
+        Engine.Run(0.2f);
         Assert.Equal(CarParkGameRule.RunState.Won, s.rule.runState);
         Assert.Equal("intro--Done", intro.name);
         Assert.Equal("skipped", skipped.name);
@@ -61,7 +61,7 @@ public class MissionTests : EngineTest
     }
 
     [Fact]
-    public void IngameMission_AimsTheArrowAtTheNewestRunningTask_AndHidesItWithNone()
+    public void IngameMission_HoldsEachRunningTaskOnce_AimsTheArrowAtTheNewest_AndHidesItWithNone()
     {
         LevelScene s = new LevelScene(new Vector3(0, 10, 0), true);
         MissionNode both = s.Node<MissionNode>(null, "both");
@@ -75,7 +75,8 @@ public class MissionTests : EngineTest
             tasks[i].parkArea = LevelScene.Pad(tasks[i].transform.position, true);
             tasks[i].useJump = false;
         }
-        Engine.Run(0.1f);
+        Engine.Run(0.2f);
+        Assert.Equal(new[] { tasks[0].transform, tasks[1].transform }, s.root.mainTarget);
         Assert.Same(tasks[1].transform, s.arrow.lookTarget);
         Assert.Equal(Vector3.one, s.arrow.transform.localScale);
         Assert.True(tasks[0].parkArea.gameObject.activeSelf);

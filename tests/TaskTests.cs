@@ -33,27 +33,22 @@ public class TaskTests : EngineTest
     public void SetCarPositionNode_PlacesTheAircraftLanded_WithTheLandCameraBehindAFade()
     {
         LevelScene s = new LevelScene(new Vector3(0, 10, 0), true);
-        new GameObject("Mode").AddComponent<ModeInfo>();
         GameObject black = new GameObject("Black", typeof(Image), typeof(Canvas));
         black.GetComponent<Image>().color = new Color(0, 0, 0, 0);
         black.AddComponent<BlackCanvas>();
         s.rule.landCamera = "LandCamera";
         GameObject landCamera = Camera("LandCamera");
-        Transform start = new GameObject("Start").transform;
-        SetCarPositionNode node = s.Node<SetCarPositionNode>(start, "start");
-        node.transform.position = new Vector3(50, 0.5f, 50);
-        node.transform.eulerAngles = new Vector3(0, 90, 0);
-        node.view = new GameObject("View");
-        node.parkTable = new GameObject("Table");
-        node.helicopterState = SetCarPositionNode.HelicopterState.land;
-        MissionNode next = s.Node<MissionNode>(start, "next");
+        s.start.transform.position = new Vector3(50, 0.5f, 50);
+        s.start.transform.eulerAngles = new Vector3(0, 90, 0);
+        s.start.helicopterState = SetCarPositionNode.HelicopterState.land;
+        MissionNode next = s.Node<MissionNode>(null, "next");
 
         Engine.Run(0.5f);
         LevelScene.Near(new Vector3(50, 0.5f, 50), s.heli.transform.position);
         Assert.InRange(s.heli.transform.eulerAngles.y, 89.9f, 90.1f);
         Assert.Equal(Helicopter.HelicoperState.Land, s.heli.state);
         Assert.True(next.isActive);
-        Assert.False(node.parkTable.activeSelf);
+        Assert.False(s.start.parkTable.activeSelf);
         Assert.True(s.playerCamera.activeSelf);
         Assert.False(landCamera.activeSelf);
         Engine.Run(1.2f);
@@ -66,14 +61,11 @@ public class TaskTests : EngineTest
     public void SetCarPositionNode_InFreeModeLeavesTheAircraft_ButCompletes()
     {
         LevelScene s = new LevelScene(new Vector3(0, 10, 0), true);
-        new GameObject("Mode").AddComponent<ModeInfo>().freeMode = true;
-        SetCarPositionNode node = s.Node<SetCarPositionNode>(new GameObject("Start").transform, "start");
-        node.transform.position = new Vector3(50, 0.5f, 50);
-        node.view = new GameObject("View");
-        node.parkTable = new GameObject("Table");
+        s.mode.freeMode = true;
+        s.start.transform.position = new Vector3(50, 0.5f, 50);
         Engine.Run(0.5f);
         LevelScene.Near(new Vector3(0, 10, 0), s.heli.transform.position);
-        Assert.Equal("start--Done", node.name);
+        Assert.Equal("start--Done", s.start.name);
     }
 
     [Fact]
@@ -111,7 +103,7 @@ public class TaskTests : EngineTest
         task.view = new GameObject[0];
         s.Node<SuccessNode>(null, "success");
 
-        Engine.Run(0.1f);
+        Engine.Run(0.2f);
         Assert.True(help.GetComponent<AudioSource>().isPlaying);
         DancePeople person = task.getInList[0];
         LevelScene.Near(new Vector3(3, 0, 3), person.transform.position);
@@ -210,7 +202,7 @@ public class TaskTests : EngineTest
         task.goodPrefab = new[] { goods };
         s.Node<SuccessNode>(null, "success");
 
-        Engine.Frame(0.02f);
+        Engine.Run(0.2f);
         int count = Exported(task, "goodNumber");
         Assert.Equal(Exported(task, "waitPeopleCount"), task.getInList.Count);
         Engine.Run(1.5f + count);

@@ -1,15 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// A creature that MakePositions spawns. While its AI is started it walks through cc towards one of
-/// wantPositions, picks another at random once within wantDistance, and turns to face its way.
+/// A creature that MakePositions spawns. While its AI is started, or its state is run as a flying
+/// area sets it, it walks through cc towards one of wantPositions, picks another at random once
+/// within wantDistance, and turns to face its way.
 /// </summary>
 public class DinosaurAINpc : AiBase
 {
     void Update()
     {
         float nowSpeed = 0;
-        if (isStartAI && wantPositions.Count > 0)
+        if ((isStartAI || state == DinosaurStates.run) && wantPositions.Count > 0)
         {
             // Distances are taken level, so a waypoint's height never keeps it out of reach.
             if (wantPositon == null || Flat(wantPositon.position - transform.position).magnitude < wantDistance)

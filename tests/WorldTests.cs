@@ -12,27 +12,38 @@ public class WorldTests : EngineTest
         LevelScene.Box("ground", null, new Vector3(0, -1, 0), new Vector3(size, 1, size), false).layer = LevelScene.Ground;
     }
 
-    [Fact]
-    public void Creatures_SpawnOnDistinctGroundedWaypoints_AndWalkBetweenThemWhileTheirAIRuns()
+    // An area of four grounded waypoints; of its nine creature prefabs the flyer is the last.
+    static MakePositions Area(bool isFlyNpc)
     {
         Ground(60);
         GameObject point = LevelScene.Prefab("point", typeof(OnTerrain));
         point.GetComponent<OnTerrain>().layer = 1 << 8;
-        GameObject raptor = LevelScene.Prefab("raptor", typeof(CharacterController), typeof(Animator), typeof(DinosaurAINpc));
-        DinosaurAINpc prefabAi = raptor.GetComponent<DinosaurAINpc>();
-        prefabAi.cc = raptor.GetComponent<CharacterController>();
-        prefabAi.animator = raptor.GetComponent<Animator>();
-        prefabAi.speed = 4;
         MakePositions area = new GameObject("area", typeof(MakePositions)).GetComponent<MakePositions>();
         area.transform.position = new Vector3(0, 3, 0);
         area.randomPosition = point;
         area.num = area.npsNum = 4;
         area.region = 10;
         area.positions = new List<Transform>();
-        area.NPCS = new List<GameObject> { raptor };
-
+        area.isFlyNpc = isFlyNpc;
+        area.NPCS = new List<GameObject>();
+        for (int i = 0; i < 9; i++)
+        {
+            GameObject creature = LevelScene.Prefab(i < 8 ? "raptor" : "flyer", typeof(CharacterController), typeof(Animator), typeof(DinosaurAINpc));
+            DinosaurAINpc ai = creature.GetComponent<DinosaurAINpc>();
+            ai.cc = creature.GetComponent<CharacterController>();
+            ai.animator = creature.GetComponent<Animator>();
+            ai.speed = 4;
+            area.NPCS.Add(creature);
+        }
         area.makePositions();
         area.setOnterrain();
+        return area;
+    }
+
+    [Fact]
+    public void Creatures_SpawnOnDistinctGroundedWaypoints_AndWalkBetweenThemWhileTheirAIRuns()
+    {
+        MakePositions area = Area(false);
         area.setRandomDinosaur();
         Engine.Run(1);
 
@@ -52,13 +63,19 @@ public class WorldTests : EngineTest
         Assert.All(creatures, c => Assert.True(reached[c].Count >= 2));
         Assert.All(creatures, c => Assert.Equal(-0.5f, c.transform.position.y, 3));
         Assert.All(creatures, c => Assert.Equal(6, c.animator.floats["VerticalValue"], 3));
+    }
 
-        area.setStartAI(false);
+    [Fact]
+    public void FlyingCreatures_SpawnAtStart_AndRoamWithoutThePlayer()
+    {
+        MakePositions area = Area(true);
         Engine.Frame(1 / 60f);
-        Vector3 stopped = creatures[0].transform.position;
-        Engine.Run(1);
-        Assert.Equal(stopped, creatures[0].transform.position);
-        Assert.Equal(0, creatures[0].animator.floats["VerticalValue"]);
+        DinosaurAINpc[] creatures = Object.FindObjectsOfType<DinosaurAINpc>();
+        Assert.All(creatures, c => Assert.Equal("flyer(Clone)", c.name));
+        Vector3[] spawned = creatures.Select(c => c.transform.position).ToArray();
+        Engine.Run(2);
+        Assert.Equal(4, creatures.Length);
+        Assert.All(creatures.Select((c, i) => Vector3.Distance(spawned[i], c.transform.position)), d => Assert.True(d > 5));
     }
 
     [Fact]

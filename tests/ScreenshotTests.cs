@@ -59,7 +59,7 @@ public class ScreenshotTests : EngineTest
     }
 
     [Fact]
-    public void ShotsByCameraAndByScreen_PopUp_ThenPageInTheGallery()
+    public void ShotsByCameraAndByScreen_PopUp_ThenPageInTheGalleryByDragAndButton()
     {
         camera.backgroundColor = Color.red;
         ScreenshotData byCamera = manager.GetScreenshot(camera);
@@ -84,11 +84,18 @@ public class ScreenshotTests : EngineTest
         Assert.Equal(0, Time.timeScale);
         Assert.Equal("1 / 2", view.pageIndexText.text);
         Shows(view.currentElement, manager.dataList[0]);
-        view.PageStep(1);
+        // A drag of just over half a page, 100 wide, goes on to the next page.
+        view.OnBeginDrag();
+        view.PagePosition = -60;
+        Engine.Frame(0.02f);
+        view.OnEndDrag();
         Engine.Run(1.1f);
         Assert.Equal("2 / 2", view.pageIndexText.text);
         Assert.Equal(byScreen.path, view.currentData.path);
         Shows(view.currentElement, view.currentData);
+        view.PageStep(1);
+        Engine.Run(1.1f);
+        Assert.Equal("1 / 2", view.pageIndexText.text);
         manager.Hide();
         Assert.Equal(1, Time.timeScale);
     }

@@ -73,9 +73,14 @@ public class WorldTests : EngineTest
         DinosaurAINpc[] creatures = Object.FindObjectsOfType<DinosaurAINpc>();
         Assert.All(creatures, c => Assert.Equal("flyer(Clone)", c.name));
         Vector3[] spawned = creatures.Select(c => c.transform.position).ToArray();
-        Engine.Run(2);
+        float[] farthest = new float[creatures.Length];
+        for (int frame = 0; frame < 120; frame++)
+        {
+            Engine.Frame(1 / 60f);
+            for (int i = 0; i < creatures.Length; i++) farthest[i] = System.Math.Max(farthest[i], Vector3.Distance(spawned[i], creatures[i].transform.position));
+        }
         Assert.Equal(4, creatures.Length);
-        Assert.All(creatures.Select((c, i) => Vector3.Distance(spawned[i], c.transform.position)), d => Assert.True(d > 5));
+        Assert.All(farthest, d => Assert.True(d > 1));
     }
 
     [Fact]

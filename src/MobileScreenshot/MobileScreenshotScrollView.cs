@@ -226,11 +226,11 @@ namespace MobileScreenshot
         public int CaculatePageIndex( float position )
         {
             int result = (int)( position / pageDistance );
-            if( result > 0 && result * pageDistance + pageDistance / 2 < position )
+            if( position > 0 && result * pageDistance + pageDistance / 2 < position )
             {
                 result++;
             }
-            else if( result < 0 && result * pageDistance - pageDistance / 2 > position )
+            else if( position < 0 && result * pageDistance - pageDistance / 2 > position )
             {
                 result--;
             }

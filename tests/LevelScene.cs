@@ -26,6 +26,7 @@ class LevelScene
         h.transform.position = heliAt;
         // An aircraft that starts in the air is held there until its state is set.
         h.GetComponent<Rigidbody>().useGravity = !flying;
+        h.GetComponent<Rigidbody>().mass = 1000;
         Box("Skid", h.transform, new Vector3(0, -0.25f, 0), new Vector3(2, 0.5f, 4), false);
         Transform body = new GameObject("Body").transform;
         body.parent = h.transform;

@@ -189,10 +189,11 @@ public class TaskTests : EngineTest
     }
 
     [Fact]
-    public void TaskThrowGoods_DropsItsGoodsOneASecond_AndCompletes()
+    public void TaskThrowGoods_DropsItsGoodsOneASecond_FromTheHoveringAircraft_AndCompletes()
     {
         LevelScene s = new LevelScene(new Vector3(0, 6, 0), true);
-        GameObject goods = LevelScene.Prefab("Goods");
+        GameObject goods = LevelScene.Prefab("Goods", typeof(Rigidbody));
+        goods.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);
         Task_ThrowGoods task = s.Node<Task_ThrowGoods>(null, "throw");
         task.parkArea = LevelScene.Pad(Vector3.zero, false);
         task.parkArea.center.isThrowThing = true;
@@ -205,7 +206,14 @@ public class TaskTests : EngineTest
         Engine.Run(0.2f);
         int count = Exported(task, "goodNumber");
         Assert.Equal(Exported(task, "waitPeopleCount"), task.getInList.Count);
-        Engine.Run(1.5f + count);
+        // The goods drop from inside the hovering aircraft, which keeps its height.
+        float lowest = 99;
+        for (int frame = 0; frame < (1.5f + count) * 60; frame++)
+        {
+            Engine.Frame(1 / 60f);
+            lowest = System.Math.Min(lowest, s.heli.transform.position.y);
+        }
+        Assert.InRange(lowest, 3.95f, 4.05f);
         Assert.Equal(CarParkGameRule.RunState.Won, s.rule.runState);
         Engine.Run(1);
         List<GameObject> dropped = new List<GameObject>();
@@ -214,7 +222,6 @@ public class TaskTests : EngineTest
             if (t.name == "Goods(Clone)") dropped.Add(t.gameObject);
         }
         Assert.Equal(count + 1, dropped.Count);
-        Assert.All(dropped, g => LevelScene.Near(new Vector3(0, 4, 0), g.transform.position));
     }
 
     [Fact]

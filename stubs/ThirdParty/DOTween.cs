@@ -71,8 +71,12 @@ namespace DG.Tweening
                     p = 1f - p;
             }
             apply(Eased(p));
+            // A callback that throws is logged, and the tween still ends.
             if (end && onComplete != null)
-                onComplete();
+            {
+                try { onComplete(); }
+                catch (Exception e) { Debug.LogException(e); }
+            }
             return !end;
         }
 

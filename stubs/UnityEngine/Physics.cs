@@ -30,7 +30,9 @@ namespace UnityEngine
                 all.Add(c);
                 owner.Add(c.attachedRigidbody);
             }
-            // A moving body is pushed out of each solid box its solid boxes sink into.
+            // A moving body is pushed out of each solid box its solid boxes sink into: by the whole
+            // depth from a static or kinematic box, by the other's share of the two masses from a
+            // moving body.
             for (int i = 0; i < all.Count; i++)
             {
                 Rigidbody body = owner[i];
@@ -40,6 +42,7 @@ namespace UnityEngine
                     if (all[j].isTrigger || owner[j] == body) continue;
                     float depth = Touch(all[i], all[j], out Vector3 n, out _);
                     if (depth <= 0) continue;
+                    if (owner[j] != null && !owner[j].isKinematic) depth *= owner[j].mass / (body.mass + owner[j].mass);
                     body.transform.position += n * depth;
                     float into = Vector3.Dot(body.velocity, n);
                     if (into < 0) body.velocity -= n * into;

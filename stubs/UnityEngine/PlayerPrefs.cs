@@ -13,7 +13,8 @@ namespace UnityEngine
         static Dictionary<string, string> values = new Dictionary<string, string>();
         static string loadedFrom;
 
-        static PlayerPrefs() { Engine.Resetting += () => values = new Dictionary<string, string>(); }
+        // Reset forgets the folder too, so the next use reads the file again.
+        static PlayerPrefs() { Engine.Resetting += () => { values = new Dictionary<string, string>(); loadedFrom = null; }; }
 
         static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
 

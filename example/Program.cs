@@ -137,7 +137,8 @@ static class Program
         land.nodeName = "Land on the pad";
         land.parkArea = area;
         land.transform.position = pad.transform.position;
-        Child(root, "Success").AddComponent<SuccessNode>().nodeName = "Rescue done";
-        nodes = new MissionNode[] { start, land, root.transform.GetChild(2).GetComponent<SuccessNode>() };
+        SuccessNode success = Child(root, "Success").AddComponent<SuccessNode>();
+        success.nodeName = "Rescue done";
+        nodes = new MissionNode[] { start, land, success };
     }
 }

@@ -13,8 +13,8 @@ namespace UnityEngine
         static Dictionary<string, string> values = new Dictionary<string, string>();
         static string loadedFrom;
 
-        // Reset forgets the folder too, so the next use reads the file again.
-        static PlayerPrefs() { Engine.Resetting += () => { values = new Dictionary<string, string>(); loadedFrom = null; }; }
+        // Reset forgets the folder, so the next use reads the file again.
+        static PlayerPrefs() { Engine.Resetting += () => loadedFrom = null; }
 
         static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
 

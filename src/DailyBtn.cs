@@ -41,13 +41,16 @@ public class DailyBtn : MonoBehaviour
         if (PlayerPrefs.GetInt("oldDailyDayNumber") == 0)
         {
             PlayerPrefs.SetInt("oldDailyDayNumber", DateTime.Now.DayOfYear);
+            PlayerPrefs.SetInt("oldDailyYear", DateTime.Now.Year);
             DailyClick();
         }
         else { 
-            if (DateTime.Now.DayOfYear != PlayerPrefs.GetInt("oldDailyDayNumber")) 
+            // The year is kept too, so the same date a year later is a new day.
+            if (DateTime.Now.DayOfYear != PlayerPrefs.GetInt("oldDailyDayNumber") || DateTime.Now.Year != PlayerPrefs.GetInt("oldDailyYear")) 
             {
                 DailyClick();
                 PlayerPrefs.SetInt("oldDailyDayNumber", DateTime.Now.DayOfYear);
+                PlayerPrefs.SetInt("oldDailyYear", DateTime.Now.Year);
             }
         }
     }

@@ -53,6 +53,7 @@ public class GameEnvironmentSound : MonoBehaviour
         else
         {
             CancelInvoke("play");
+            audio.Stop();
         }
     }
 }

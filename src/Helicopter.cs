@@ -122,15 +122,15 @@ public class Helicopter : MonoBehaviour {
     }
 
     /// <summary>
-    /// Landing needs ground within landDetectDistance below the pivot and the left stick pushed
-    /// down.
+    /// Landing needs a flying craft, ground within landDetectDistance below the pivot and the left
+    /// stick pushed down.
     /// </summary>
     void LandDetect() {
         RaycastHit hit;
         if (Physics.Raycast(transform.position, Vector3.down, out hit, landDetectDistance, groundLayer))
         {
             Debug.DrawLine(transform.position, transform.position + Vector3.down*landDetectDistance,Color.red);
-            if (CnControls.CnInputManager.GetAxis("LeftVertical") < 0)
+            if (state == HelicoperState.Fly && CnControls.CnInputManager.GetAxis("LeftVertical") < 0)
             {
                 body.DOKill();
                 state = HelicoperState.Land;

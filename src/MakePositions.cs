@@ -141,7 +141,7 @@ public class MakePositions : MonoBehaviour
     [ContextMenu("清空随机点")]
     public void clearPositions()
     {
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < positions.Count; i++)
         {
             // DestroyImmediate is used because this runs from the context menu in edit mode, where
             // Destroy is not allowed.

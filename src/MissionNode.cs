@@ -36,8 +36,9 @@ public class MissionNode : EasyPrefabExData
         RegisterValue<bool>(isAutoComplete, "isAutoComplete");
         RegisterValue<bool>(isCompleteParent, "isCompleteParent");
         // nodeName is taken from the object name just before saving, so a rebuilt node gets its
-        // name back.
-        nodeName = gameObject.name;
+        // name back; a started or finished node keeps nodeName, not its decorated name.
+        if (name != nodeName + "--Running..." && name != nodeName + "--Done")
+            nodeName = gameObject.name;
         RegisterValue<string>(nodeName, "nodeName");
         RegisterValue<bool>(useJump, "useJump");
     }
@@ -133,7 +134,8 @@ public class MissionNode : EasyPrefabExData
             }
         }
       
-        if(useJump)
+        // A node with no parent has no siblings to jump to.
+        if(useJump && transform.parent != null)
         MissionJump();
     }
 

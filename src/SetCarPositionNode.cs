@@ -81,8 +81,8 @@ public class SetCarPositionNode : MissionNode
 		if (!ModeInfo.GetSington().IsInFreeMode())
 		{
 			Transform transform = CarParkGameRule.single.userCar.transform;
-			Debug.LogError("before set position:");
-			Debug.LogError(string.Concat(new object[]
+			Debug.Log("before set position:");
+			Debug.Log(string.Concat(new object[]
 			{
 				"Position :",
 				transform.position.x,
@@ -91,7 +91,7 @@ public class SetCarPositionNode : MissionNode
 				"... ",
 				transform.position.z
 			}));
-			Debug.LogError(string.Concat(new object[]
+			Debug.Log(string.Concat(new object[]
 			{
 				"Scale :",
 				transform.localScale.x,
@@ -104,8 +104,8 @@ public class SetCarPositionNode : MissionNode
 			// is.
 			transform.position = base.transform.position;
 			transform.eulerAngles = base.transform.eulerAngles;
-			Debug.LogError("after set position:");
-			Debug.LogError(string.Concat(new object[]
+			Debug.Log("after set position:");
+			Debug.Log(string.Concat(new object[]
 			{
 				"Position :",
 				transform.position.x,
@@ -114,7 +114,7 @@ public class SetCarPositionNode : MissionNode
 				"... ",
 				transform.position.z
 			}));
-			Debug.LogError(string.Concat(new object[]
+			Debug.Log(string.Concat(new object[]
 			{
 				"Scale :",
 				transform.localScale.x,

@@ -30,8 +30,8 @@ public class Task_LadderNode : MissionNode
 	public List<DancePeople> getInList = new List<DancePeople>();
 
 	/// <summary>
-	/// ParkOK must run once per mission, but Update keeps polling parkArea.succeed every frame, so
-	/// this flag gates it.
+	/// ParkOK must run once per mission start, but Update keeps polling parkArea.succeed every
+	/// frame, so this flag gates it.
 	/// </summary>
 	private bool doOnce = true;
 
@@ -67,6 +67,9 @@ public class Task_LadderNode : MissionNode
 				this.view[i].SetActive(true);
 			}
 		}
+		// A repeated start parks and boards its new passengers from the first one again.
+		this.doOnce = true;
+		this.nowindex = 0;
 		this.CreatePeople();
 	}
 

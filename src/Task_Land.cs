@@ -18,6 +18,7 @@ public class Task_Land : MissionNode {
 		CarParkGameRule.single.ingameMission.mainTarget.Add(transform);
 		base.MissionStart ();
 		parkArea.gameObject.SetActive(true);
+		doOnce=true;
 
 	}
 
@@ -30,7 +31,8 @@ public class Task_Land : MissionNode {
 
 	// Update is called once per frame
 	void Update () {
-		// doOnce makes sure that a pad which stays succeeded completes the mission only once.
+		// doOnce makes sure that a pad which stays succeeded completes the mission only once per
+		// start.
 		if(isActive && parkArea.succeed && doOnce)
 		{
 			doOnce=false;

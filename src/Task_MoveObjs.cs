@@ -67,6 +67,7 @@ public class Task_MoveObjs : MissionNode
 		CarParkGameRule.single.ingameMission.mainTarget.Add(base.transform);
 		base.MissionStart();
 		this.parkArea.gameObject.SetActive(true);
+		this.doOnce = true;
 		for (int i = 0; i < this.view.Length; i++)
 		{
 			if (this.view[i] != null)

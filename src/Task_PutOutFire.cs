@@ -65,6 +65,7 @@ public class Task_PutOutFire : MissionNode {
 		CarParkGameRule.single.ingameMission.mainTarget.Add(transform);
 		base.MissionStart();
 		parkArea.gameObject.SetActive(true);
+		doOnce=true;
 		for(int i=0;i<view.Length;i++)
 		{
 			if(view[i]!=null)view[i].SetActive(true);

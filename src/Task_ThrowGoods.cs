@@ -71,6 +71,7 @@ public class Task_ThrowGoods : MissionNode {
 		base.MissionStart ();
 
 		parkArea.gameObject.SetActive(true);
+		doOnce=true;
 		for(int i=0;i<view.Length;i++)
 		{
 			if(view[i]!=null)view[i].SetActive(true);
@@ -165,9 +166,8 @@ public class Task_ThrowGoods : MissionNode {
 		StartCoroutine (Throw ());
 		CarParkGameRule.single.userCar.isCanUse=true;
         CarParkGameRule.single.decreaseTime = true;
-        // The completion delay uses goodNumber seconds, while Throw drops goodNumber + 1 items one
-        // second apart. With goodNumber 3 the mission completes at 3s, and the fourth item falls
-        // at that same moment.
+        // The completion delay uses goodNumber seconds, and Throw drops goodNumber items one second
+        // apart. With goodNumber 3 the mission completes at 3s, one second after the third item.
         Invoke ("MissionComplete", goodNumber*1.0f);
 		
 	}
@@ -176,9 +176,9 @@ public class Task_ThrowGoods : MissionNode {
 
 	Throw()
 	{
-		// Drops go on down to zero inclusive, and each one spawns at the helicopter's current
+		// Drops go on until the count reaches zero, and each one spawns at the helicopter's current
 		// position.
-		while (goodNumber >= 0) {
+		while (goodNumber > 0) {
 			GameObject good = (GameObject)GameObject.Instantiate(goodPrefab[UnityEngine.Random.Range (0,goodPrefab.Length)]);
 			good.transform.position = CarParkGameRule.single.userCar.gameObject.transform.position;
 			yield return  new WaitForSeconds(1);

@@ -29,6 +29,8 @@ public class TreeControl : MonoBehaviour
 
     public void destroy()
     {
+        // The tree's own material copy from addMaterial goes with it.
+        Destroy(GetComponent<MeshRenderer>().material);
         Destroy(transform.gameObject);
     }
 

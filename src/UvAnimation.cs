@@ -13,14 +13,9 @@ public class UvAnimation : MonoBehaviour
         InvokeRepeating("changeUV", 0.1f, 1f);
     }
 
-
-    void Update()
-    {
-        changeUV();
-    }
-
     /// <summary>
-    /// With offset 0.1, about ten steps run before the value passes 1 and resets to 0.
+    /// Runs once a second; with offset 0.1, about ten steps run before the value passes 1 and
+    /// resets to 0.
     /// </summary>
     public void changeUV()
     {

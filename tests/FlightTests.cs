@@ -29,9 +29,13 @@ public class FlightTests : EngineTest
         Engine.Run(2);
         Assert.True(h.transform.position.z > 10);
 
+        int landings = 0;
+        h.OnLand += () => landings++;
         Sticks(-1, 0, 0, 0);
         Engine.Run(5);
         Assert.Equal(Helicopter.HelicoperState.Land, h.state);
+        // Holding the stick down on the ground lands the craft once.
+        Assert.Equal(1, landings);
         Assert.InRange(h.transform.position.y, 0.49f, 0.51f);
         // The skids touched the ground: no hit on the Up colliders.
         Assert.Equal(3, h.hp);

@@ -73,6 +73,10 @@ public class LevelSaveTests : EngineTest
         rebuilt.GetChild(0).GetComponent<MissionNode>().MissionComplete();
         Assert.False(rebuilt.GetChild(1).GetComponent<MissionNode>().isActive);
         Assert.True(rebuilt.GetChild(2).GetComponent<MissionNode>().isActive);
+
+        // Saved again while it runs, each node keeps its own name.
+        level.GetNowData();
+        Assert.Equal(new[] { "rescue", "land", "hook", "drop" }, level.nodeList.ConvertAll(n => n.exData.Find(d => d.Name == "nodeName").value));
     }
 
     [Fact]

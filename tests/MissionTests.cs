@@ -44,6 +44,8 @@ public class MissionTests : EngineTest
             n[i].transform.parent = parent;
         }
         n[2].MissionComplete();
+        // A node with no parent has nothing to jump to.
+        new GameObject("top").AddComponent<MissionNode>().MissionComplete();
         n[0].jumpType = MissionNode.JumpType.BACK;
         n[0].MissionComplete();
         n[1].jumpType = MissionNode.JumpType.JUMP;

@@ -103,7 +103,11 @@ public class ScreenshotTests : EngineTest
     [Fact]
     public void Capture_WaitsOutItsCooldownInUnscaledTime()
     {
-        Assert.NotNull(manager.GetScreenshot(camera));
+        // An Android data path without its Android segment keeps the shots under it.
+        Application.platform = RuntimePlatform.Android;
+        ScreenshotData shot = manager.GetScreenshot(camera);
+        Application.platform = RuntimePlatform.LinuxPlayer;
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Rescue", shot.shotFileName)));
         Assert.Null(manager.GetScreenshot(camera));
         bool called = false;
         manager.GetScreenshot(data => called = true);
@@ -141,10 +145,22 @@ public class ScreenshotTests : EngineTest
         Assert.False(manager.dataList[4].tex == null);
         Assert.True(manager.dataList[2].tex == null);
         Assert.True(manager.dataList[3].tex == null);
+        // A lap to the left, page -4 is the fourth shot: the last one leaves the window.
+        view.ShowPageElement(-4, true);
+        Engine.Frame(0.02f);
+        Assert.True(manager.dataList[6].tex == null);
+        Assert.False(manager.dataList[5].tex == null);
 
         // Past five laps the index and the page shift back together.
         view.ShowPageElement(36, true);
         Assert.Equal("2 / 7", view.pageIndexText.text);
         Assert.Equal(-100, view.PagePosition);
+
+        // A shot deleted between two shows leaves the gallery.
+        string gone = manager.dataList[2].path;
+        File.Delete(gone);
+        manager.Show();
+        Assert.Equal(6, manager.dataList.Count);
+        Assert.DoesNotContain(manager.dataList, data => data.path == gone);
     }
 }

@@ -124,6 +124,14 @@ public class TaskTests : EngineTest
         Assert.Equal(CarParkGameRule.RunState.Won, s.rule.runState);
         Engine.Run(1.1f);
         Assert.False(s.ctrl.ladder.gameObject.activeSelf);
+
+        // Started again, it parks and boards its new passengers.
+        task.MissionStart();
+        DancePeople next = task.getInList[0];
+        Engine.Run(7);
+        Assert.False(next.gameObject.activeSelf);
+        Assert.Contains(next, BusContainer.GetSington().inbusPersons);
+        Assert.False(task.isActive);
     }
 
     [Fact]
@@ -202,6 +210,9 @@ public class TaskTests : EngineTest
         task.view = new GameObject[0];
         task.goodPrefab = new[] { goods };
         s.Node<SuccessNode>(null, "success");
+        // The goods appear inside the test aircraft's boxes and stack up into its Up box: a high
+        // hp keeps those bumps from wrecking it, whatever the random count.
+        s.heli.hp = 100;
 
         Engine.Run(0.2f);
         int count = Exported(task, "goodNumber");
@@ -221,7 +232,8 @@ public class TaskTests : EngineTest
         {
             if (t.name == "Goods(Clone)") dropped.Add(t.gameObject);
         }
-        Assert.Equal(count + 1, dropped.Count);
+        Assert.Equal(count, dropped.Count);
+        Assert.Equal(0, Exported(task, "goodNumber"));
     }
 
     [Fact]

@@ -142,10 +142,10 @@ public class WorldTests : EngineTest
         UvAnimation river = new GameObject("river", typeof(UvAnimation)).GetComponent<UvAnimation>();
         river.material = new Material(shared);
         river.offset = 0.25f;
-        for (int frame = 0; frame < 3; frame++) Engine.Frame(0.02f);
+        // One step a second, from 0.1 s on.
+        Engine.Run(2.2f);
         Assert.Equal(new Vector2(0, 0.75f), river.material.GetTextureOffset("_MainTex"));
-        Engine.Frame(0.02f);
-        Engine.Frame(0.02f);
+        Engine.Run(2f);
         Assert.Equal(0, river.startOffset);
         Assert.Equal(new Vector2(0, 1), river.material.GetTextureOffset("_MainTex"));
 

@@ -242,8 +242,9 @@ namespace MobileScreenshot
         }
 
         /// <summary>
-        /// Rescans the folder and inserts entries for new paths at the index where the sorted list
-        /// first differs, keeping existing entries and their loaded textures.
+        /// Rescans the folder, drops entries whose files are gone and inserts entries for new paths
+        /// at the index where the sorted list first differs, keeping existing entries and their
+        /// loaded textures.
         /// </summary>
         public void Show( )
         {
@@ -252,6 +253,7 @@ namespace MobileScreenshot
             // up.
             if( screenshotFilePathList.Count != dataList.Count )
             {
+                dataList.RemoveAll( data => screenshotFilePathList.Contains( data.path ) == false );
                 for( int i = 0; i < screenshotFilePathList.Count; i++ )
                 {
                     if( i >= dataList.Count || screenshotFilePathList[i] != dataList[i].path )
@@ -312,14 +314,14 @@ namespace MobileScreenshot
         }
         /// <summary>
         /// On Android the path is cut before "Android" in the persistent data path to reach the
-        /// storage root, then Pictures/Screenshots is appended; every platform adds a product-name
-        /// subfolder.
+        /// storage root, then Pictures/Screenshots is appended; a path without that segment is used
+        /// as it is. Every platform adds a product-name subfolder.
         /// </summary>
         private static string GetScreenshotFolder( )
         {
             var pathStr = Application.persistentDataPath;
 
-            if( Application.platform == RuntimePlatform.Android )
+            if( Application.platform == RuntimePlatform.Android && pathStr.Contains( "Android" ) )
             {
                 int index = pathStr.IndexOf( "Android" );
                 pathStr = pathStr.Substring( 0 , index );

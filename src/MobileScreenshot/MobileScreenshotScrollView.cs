@@ -269,7 +269,7 @@ namespace MobileScreenshot
             {
                 for( int i = 0; i < dataList.Count; i++ )
                 {
-                    if( InPreLoadRange( i , targetIndex ) == false )
+                    if( InPreLoadRange( i , RepeatIndex( targetIndex , dataList.Count ) ) == false )
                     {
                         dataList[i].Dispose( );
                     }
@@ -411,6 +411,10 @@ namespace MobileScreenshot
                 if( this.dataList.Count != 0 )
                 {
                     add = 1;
+                }
+                else
+                {
+                    index = 0;
                 }
                 pageIndexText.text = ( RepeatIndex( index , dataList.Count ) + add ).ToString( pageIndexFormat ) + " / " + this.dataList.Count.ToString( pageIndexFormat );
             }

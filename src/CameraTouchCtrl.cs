@@ -11,7 +11,7 @@ public class CameraTouchCtrl : MonoBehaviour {
 	void Start ()
     {
         oldAngle = angle;
-        NotificationCenter.DefaultCenter.AddObserver((MonoBehaviour)this, "ResetCamera");
+        NotificationCenter.DefaultCenter.AddObserver(this, "ResetCamera");
         // Scales turn speed by 800 over screen width; on a 1600-pixel-wide screen 0.5 becomes
         // 0.25.
         speed = 800f / Screen.width * speed;

@@ -174,13 +174,13 @@ public class MakePositions : MonoBehaviour
             GameObject go;
             if (isFlyNpc)
             {
-                go = Instantiate(NPCS[8]) as GameObject;
+                go = Instantiate(NPCS[8]);
             }
             else
             {
                 //随机生成
                 int random = UnityEngine.Random.Range(0, NPCS.Count - 1);
-                go = Instantiate(NPCS[random]) as GameObject;
+                go = Instantiate(NPCS[random]);
             }
             
             // templists loses one entry per pass, so each creature gets a different waypoint.

@@ -116,7 +116,7 @@ public class Task_MoveObjs : MissionNode
 		CarParkGameRule.single.ChangeCameraTo(this.cameraName, true);
 		// When the aircraft reaches bestStopPosition, ChangePosisionOver starts the hook or drop
 		// sequence.
-		CarParkGameRule.single.userCar.gameObject.GetComponent<HelicopterCtrl>().SetToPosition(this.parkArea.bestStopPosition, 0f, new Action(this.ChangePosisionOver));
+		CarParkGameRule.single.userCar.gameObject.GetComponent<HelicopterCtrl>().SetToPosition(this.parkArea.bestStopPosition, 0f, this.ChangePosisionOver);
 	}
 
 	public void ChangePosisionOver()

@@ -179,7 +179,7 @@ public class Task_ThrowGoods : MissionNode {
 		// Drops go on until the count reaches zero, and each one spawns at the helicopter's current
 		// position.
 		while (goodNumber > 0) {
-			GameObject good = (GameObject)GameObject.Instantiate(goodPrefab[UnityEngine.Random.Range (0,goodPrefab.Length)]);
+			GameObject good = GameObject.Instantiate(goodPrefab[UnityEngine.Random.Range (0,goodPrefab.Length)]);
 			good.transform.position = CarParkGameRule.single.userCar.gameObject.transform.position;
 			yield return  new WaitForSeconds(1);
 			goodNumber--;

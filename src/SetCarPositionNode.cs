@@ -80,55 +80,23 @@ public class SetCarPositionNode : MissionNode
 		// In free mode the aircraft is not moved, but the mission still completes.
 		if (!ModeInfo.GetSington().IsInFreeMode())
 		{
-			Transform transform = CarParkGameRule.single.userCar.transform;
+			Transform car = CarParkGameRule.single.userCar.transform;
 			Debug.Log("before set position:");
-			Debug.Log(string.Concat(new object[]
-			{
-				"Position :",
-				transform.position.x,
-				"... ",
-				transform.position.y,
-				"... ",
-				transform.position.z
-			}));
-			Debug.Log(string.Concat(new object[]
-			{
-				"Scale :",
-				transform.localScale.x,
-				"... ",
-				transform.localScale.y,
-				"... ",
-				transform.localScale.z
-			}));
+			Debug.Log("Position :" + car.position.x + "... " + car.position.y + "... " + car.position.z);
+			Debug.Log("Scale :" + car.localScale.x + "... " + car.localScale.y + "... " + car.localScale.z);
 			// Only position and rotation are copied from this node; scale is logged but left as it
 			// is.
-			transform.position = base.transform.position;
-			transform.eulerAngles = base.transform.eulerAngles;
+			car.position = transform.position;
+			car.eulerAngles = transform.eulerAngles;
 			Debug.Log("after set position:");
-			Debug.Log(string.Concat(new object[]
-			{
-				"Position :",
-				transform.position.x,
-				"... ",
-				transform.position.y,
-				"... ",
-				transform.position.z
-			}));
-			Debug.Log(string.Concat(new object[]
-			{
-				"Scale :",
-				transform.localScale.x,
-				"... ",
-				transform.localScale.y,
-				"... ",
-				transform.localScale.z
-			}));
+			Debug.Log("Position :" + car.position.x + "... " + car.position.y + "... " + car.position.z);
+			Debug.Log("Scale :" + car.localScale.x + "... " + car.localScale.y + "... " + car.localScale.z);
 			// Clears velocity so the aircraft does not carry momentum from before it was moved.
-			if (transform.GetComponent<Rigidbody>())
+			if (car.GetComponent<Rigidbody>())
 			{
-				Rigidbody component = transform.GetComponent<Rigidbody>();
-				component.velocity = Vector3.zero;
-				component.angularVelocity = Vector3.zero;
+				Rigidbody body = car.GetComponent<Rigidbody>();
+				body.velocity = Vector3.zero;
+				body.angularVelocity = Vector3.zero;
 			}
 			// Land uses the land camera; fly returns to the default camera.
 			if (this.helicopterState == SetCarPositionNode.HelicopterState.land)

@@ -171,11 +171,11 @@ public class Task_LadderNode : MissionNode
 		this.getInList.Clear();
 		for (int i = 0; i < this.waitPeopleCount; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.peoplePrefabLoader.RandomDancePeoplePrefab().gameObject);
-			Transform transform = this.peoplePositions.RandomGetInPosition();
-			gameObject.transform.position = transform.position;
-			gameObject.transform.rotation = transform.rotation;
-			this.getInList.Add(gameObject.GetComponent<DancePeople>());
+			GameObject person = UnityEngine.Object.Instantiate<GameObject>(this.peoplePrefabLoader.RandomDancePeoplePrefab().gameObject);
+			Transform getInPosition = this.peoplePositions.RandomGetInPosition();
+			person.transform.position = getInPosition.position;
+			person.transform.rotation = getInPosition.rotation;
+			this.getInList.Add(person.GetComponent<DancePeople>());
 		}
 	}
 

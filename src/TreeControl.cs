@@ -38,10 +38,10 @@ public class TreeControl : MonoBehaviour
     public void addMaterial()
     {
         // A copy, so the fade changes only this tree and not the shared material.
-        Material mesh = new Material(material);
-        GetComponent<MeshRenderer>().material = mesh;
-        color = mesh.GetColor("_Color");
-        mesh.DOFade(0f, 15f);
+        Material treeMaterial = new Material(material);
+        GetComponent<MeshRenderer>().material = treeMaterial;
+        color = treeMaterial.GetColor("_Color");
+        treeMaterial.DOFade(0f, 15f);
     }
 
 

@@ -15,14 +15,14 @@ public class WidgetDatabase : ScriptableObject
             database = new List<WidgetData>();
     }
 
-    public void Add(WidgetData npc)
+    public void Add(WidgetData data)
     {
-        database.Add(npc);
+        database.Add(data);
     }
 
-    public void Remove(WidgetData npc)
+    public void Remove(WidgetData data)
     {
-        database.Remove(npc);
+        database.Remove(data);
     }
 
     public void RemoveAt(int index)

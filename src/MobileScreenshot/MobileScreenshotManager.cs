@@ -449,7 +449,7 @@ namespace MobileScreenshot
         private static List<string> LoadScreenshotPaths( )
         {
             List<string> valueList = new List<string>();
-            DirectoryInfo direction = null;
+            DirectoryInfo directory = null;
             List<FileInfo> fileInfoList = new List<FileInfo>();
             try
             {
@@ -461,8 +461,8 @@ namespace MobileScreenshot
                 {
                     System.IO.Directory.CreateDirectory( pathStr );
                 }
-                direction =  new DirectoryInfo( pathStr );
-                FileInfo[] files = direction.GetFiles( );
+                directory =  new DirectoryInfo( pathStr );
+                FileInfo[] files = directory.GetFiles( );
                 if( files != null && files.Length > 0 )
                 {
                     fileInfoList.AddRange( files );
@@ -511,10 +511,10 @@ namespace MobileScreenshot
                     // while the copy kept in memory is smaller.
                     tex.Compress( false );
                     tex.Apply( );
-                    string dictionaryStr = path.Substring( 0 , path.LastIndexOf( FolderSeparatedStr( ) ) );
-                    if( Directory.Exists( dictionaryStr ) == false )
+                    string directoryStr = path.Substring( 0 , path.LastIndexOf( FolderSeparatedStr( ) ) );
+                    if( Directory.Exists( directoryStr ) == false )
                     {
-                        Directory.CreateDirectory( dictionaryStr );
+                        Directory.CreateDirectory( directoryStr );
                     }
                     File.WriteAllBytes( path , b );
                     Debug.Log( "Save Screenshot " + path );

@@ -43,7 +43,7 @@ public class CameraTest : MonoBehaviour {
         // This uses the forward direction from last frame's rotation, which is only set on the
         // next line.
         transform.position = target.position - transform.forward * distance;
-        transform.rotation = Quaternion.Euler(wantAngle) * Quaternion.Euler(angleOffset); ;
+        transform.rotation = Quaternion.Euler(wantAngle) * Quaternion.Euler(angleOffset);
 
 	}
 

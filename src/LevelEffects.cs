@@ -21,7 +21,7 @@ public class LevelEffects : MonoBehaviour {
     public void Anim2()
     {
         transform.DOScale(Vector3.zero, 0);
-        GetComponent<Image>().DOColor(oldColor, 0); ;
+        GetComponent<Image>().DOColor(oldColor, 0);
     }
 
 }

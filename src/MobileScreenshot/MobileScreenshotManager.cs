@@ -80,7 +80,6 @@ namespace MobileScreenshot
         /// </summary>
         private static Texture2D LoadTextureByIO( string path, Vector2 size )
         {
-            var time = Time.time;
             FileStream fileStream = new FileStream( path, FileMode.Open, FileAccess.Read );
             fileStream.Seek( 0, SeekOrigin.Begin );
             byte[ ] bytes = new byte[fileStream.Length];
@@ -90,7 +89,6 @@ namespace MobileScreenshot
             fileStream = null;
             Texture2D texture = new Texture2D( (int)size.x, (int)size.y );
             texture.LoadImage( bytes );
-            time = Time.time - time;
             return texture;
         }
 

@@ -97,7 +97,7 @@ static class Program
         aircraft.AddComponent<HelicopterCtrl>();
         helicopter = aircraft.AddComponent<Helicopter>();
         helicopter.body = hull.transform;
-        helicopter.groundLayer = 1 << 10;
+        helicopter.groundLayer = SRLayerMask.Ground;
         helicopter.hitEffect = helicopter.fireEffct = helicopter.expoEffct = Child(prefabs, "Effect");
         helicopter.breakBodys = new GameObject[0];
 

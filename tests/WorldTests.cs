@@ -17,7 +17,7 @@ public class WorldTests : EngineTest
     {
         Ground(60);
         GameObject point = LevelScene.Prefab("point", typeof(OnTerrain));
-        point.GetComponent<OnTerrain>().layer = 1 << 8;
+        point.GetComponent<OnTerrain>().layer = 1 << LevelScene.Ground;
         MakePositions area = new GameObject("area", typeof(MakePositions)).GetComponent<MakePositions>();
         area.transform.position = new Vector3(0, 3, 0);
         area.randomPosition = point;
@@ -118,11 +118,11 @@ public class WorldTests : EngineTest
         hook.down.transform.position = new Vector3(5, 0, 0);
         hook.down.GetComponent<BoxCollider>().isTrigger = true;
         hook.down.GetComponent<BoxCollider>().size = new Vector3(1, 3, 1);
-        hook.down.groundLayer = 1 << 8;
+        hook.down.groundLayer = 1 << LevelScene.Ground;
         GameObject leaf = new GameObject("leaf", typeof(BoxCollider), typeof(Rigidbody));
         leaf.transform.position = new Vector3(5, 1.5f, 0);
         leaf.GetComponent<Rigidbody>().useGravity = false;
-        GameObject rock = new GameObject("rock", typeof(BoxCollider), typeof(Rigidbody), typeof(Ctrl)) { layer = 8 };
+        GameObject rock = new GameObject("rock", typeof(BoxCollider), typeof(Rigidbody), typeof(Ctrl)) { layer = LevelScene.Ground };
         rock.GetComponent<Rigidbody>().useGravity = false;
 
         Engine.Run(0.45f);
